@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TrailRenderer2D : MonoBehaviour
+{
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}
