@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// the stand-in is one global engine: tests run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// each test starts the example from its title scene, as a player would, and ends with no script error
+public abstract class Play : IDisposable {
+	protected Play() { Game.Start(); }
+
+	public void Dispose() { Assert.Empty(Host.errors); }
+
+	protected static T Get<T>(string name) where T : Component { return Game.Find(name).GetComponent<T>(); }
+	protected static string Text(string name) { return Get<UILabel>(name).text; }
+	protected static float Value(string name) { return Get<UIProgressBar>(name).value; }
+	protected static bool Shown(string name) { return Game.Find(name).activeInHierarchy; }
+
+	protected static void Run(params string[] commands) {
+		foreach (string command in commands) Game.Do(command);
+	}
+
+	protected static string Printed(params string[] commands) {
+		TextWriter screen = Console.Out;
+		var printed = new StringWriter();
+		Console.SetOut(printed);
+		try { Run(commands); } finally { Console.SetOut(screen); }
+		return printed.ToString();
+	}
+}
