@@ -17,6 +17,14 @@ public abstract class Play : IDisposable {
 	protected static float Value(string name) { return Get<UIProgressBar>(name).value; }
 	protected static bool Shown(string name) { return Game.Find(name).activeInHierarchy; }
 
+	// from the title to the race with car_01; a damage step other than car_01's makes crashes cost that
+	protected static void Race(bool instructionsSeen = true, float damage = 1 / 3f) {
+		if (instructionsSeen) PlayerPrefs.SetInt("first_time_play", 1);
+		Run("click Start", "wait 0.1", "click Play");
+		PlayerPrefs.SetFloat("last_play_stamina_car", damage);
+		Run("wait 0.05");
+	}
+
 	protected static void Run(params string[] commands) {
 		foreach (string command in commands) Game.Do(command);
 	}

@@ -42,7 +42,7 @@ public class moveRoad : MonoBehaviour
 		{
 			int countdown = PlayerController.Instance.getCountdownSecound();
 
-			if (countdown == 0)
+			if (countdown <= 0)
 			{
 				transform.Translate(Vector3.down * Time.deltaTime * scrollSpeed);
 

@@ -1,0 +1,123 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : Play {
+	static Vector3 Car { get { return GameObject.FindGameObjectWithTag("Player").transform.position; } }
+	static int Clones(string name) { return Host.Active().Count(g => g.name == name); }
+
+	[Fact]
+	public void FirstRaceShowsInstructionsThenCountsDown() {
+		Race(instructionsSeen: false);
+		Assert.True(Shown("InstructionWindow"));
+		Assert.Equal(0, Time.timeScale);
+		Run("wait 2");
+		Assert.Equal("3", Text("Countdown"));
+		Run("click Play-Icon");
+		Assert.True(Shown("Pause-Icon"));
+		Assert.False(Shown("InstructionWindow"));
+		Run("wait 0.5");
+		Assert.Equal("3", Text("Countdown"));
+		Run("wait 1");
+		Assert.Equal("2", Text("Countdown"));
+		Run("wait 1");
+		Assert.Equal("1", Text("Countdown"));
+		Run("wait 1");
+		Assert.Equal("Go!!", Text("Countdown"));
+		Run("wait 1");
+		Assert.Equal("", Text("Countdown"));
+		Assert.Equal("car_01", GameObject.FindGameObjectWithTag("Player").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("car_01", Get<UI2DSprite>("ThumbOfLevelIndicator").sprite2D.name);
+		Assert.Equal("2", Text("HP-Badge"));
+		Run("click Pause-Icon");
+		Assert.Equal(0, Time.timeScale);
+		Run("click Instruction-Continue");
+		Assert.Equal(1, Time.timeScale);
+		Application.LoadLevel(1);
+		Run("wait 0.1");
+		Assert.False(Shown("InstructionWindow"));
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void ArrowsAndNitrousSteerTheCar() {
+		Race();
+		Run("press Right-Arrow", "wait 2");
+		Assert.InRange(Car.x, 4.7f, 4.85f);
+		Assert.True(GameObject.FindGameObjectWithTag("Player").transform.localEulerAngles.z < -90);
+		Run("release Right-Arrow", "press Left-Arrow", "wait 0.5");
+		Assert.InRange(Car.x, 2, 2.4f);
+		Run("release Left-Arrow", "wait 0.5");
+		Assert.InRange(Car.x, 2, 2.4f);
+		Run("press Nitrous-Icon", "release Nitrous-Icon", "wait 2");
+		Assert.True(Car.y > 2);
+		Run("wait 12");
+		Assert.InRange(Car.y, -4.05f, -4);
+		Assert.Equal(0, GameObject.FindGameObjectWithTag("Player").rigidbody2D.velocity.y);
+
+		Get<inputManager>("InputManager").useTouch = true;
+		Vector3 left = Game.Find("Left-Arrow").transform.position;
+		float x = Car.x;
+		Host.touches = new[] { new Touch { position = left, phase = TouchPhase.Began } };
+		Run("wait 0.5");
+		Host.touches = new[] { new Touch { position = left, phase = TouchPhase.Ended } };
+		Run("wait 0.5");
+		Host.touches = new Touch[0];
+		Assert.InRange(x - Car.x, 2.4f, 2.6f);
+	}
+
+	[Fact]
+	public void EachLevelChangesMusicRoadEnemiesAndSpeed() {
+		Race(damage: 0);
+		UISlider health = Get<UISlider>("HealthBar");
+		AudioSource[] music = Game.Find("MusicController").GetComponents<AudioSource>();
+		float[] at = { 5, 45, 120, 200, 310, 430, 560, 700 };
+		string[] roads = { "grass", "beach", "old", "sand", "rock", "land", "land", "racing" };
+		int[] enemies = { 1, 2, 3, 4, 5, 6, 7, 9 };
+		float[] speed = { 1, 1, 1.2f, 1.2f, 1.2125f, 1.2125f, 1.225f, 1.325f };
+		for (int level = 0; level < at.Length; level++) {
+			while (Time.time < at[level]) {
+				Run("wait 10");
+				health.value = 1;
+			}
+			Assert.Equal(level, music.ToList().FindIndex(m => m.isPlaying));
+			Assert.Single(music, m => m.isPlaying);
+			Assert.Equal("road_" + roads[level] + "_high", Game.Find("RoadBackground").GetComponent<SpriteRenderer>().sprite.name);
+			Assert.Equal(enemies[level], EnemyGenerator.Instance.occuringQty);
+			PlayerController.Instance.setCurrentTimeScale();
+			Assert.Equal(speed[level], Time.timeScale, 4);
+			Assert.InRange(Value("LevelMonitor"), 0.0001f, 0.5f);
+		}
+	}
+
+	[Fact]
+	public void RoadScrollsAndStaysBounded() {
+		Race(damage: 0);
+		Run("wait 4");
+		float tile = Host.Active().First(g => g.name == "Road(Clone)").transform.position.y;
+		float background = Game.Find("RoadBackground").transform.position.y;
+		Run("wait 0.2");
+		Assert.True(Host.Active().First(g => g.name == "Road(Clone)").transform.position.y < tile);
+		Assert.NotEqual(background, Game.Find("RoadBackground").transform.position.y);
+		for (int i = 0; i < 12; i++) {
+			Run("wait 5");
+			Assert.InRange(Clones("Road(Clone)"), 10, 20);
+			Assert.InRange(Clones("RoadSet(Clone)"), 1, 5);
+		}
+	}
+
+	[Fact]
+	public void EscapeStopsTheRaceUntilExitNo() {
+		Race();
+		Run("wait 1", "key Escape", "wait 2");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("ExitWindow"));
+		Assert.Equal("2", Text("Countdown"));
+		Run("click Exit_No", "wait 1");
+		Assert.False(Shown("ExitWindow"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal("1", Text("Countdown"));
+		Run("key Escape", "click Exit_Yes");
+		Assert.True(Host.quit);
+	}
+}
