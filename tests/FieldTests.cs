@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// the race's pickups, enemies, power-ups, supplies and boss, met through the scene's own prefabs and physics
+public class FieldTests : Play {
+	static GameObject Car { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	static int Count(string name) { return Host.Active().Count(g => g.name == name); }
+	static GameObject Place(GameObject prefab, float dx, float dy) {
+		return (GameObject)Object.Instantiate(prefab, Car.transform.position + new Vector3(dx, dy, 0), Quaternion.identity);
+	}
+	static GameObject PowerUp(int index) { return PowerUpGenerator.Instance.PowerUpPrefab[index]; }
+	static int Candy { get { return PlayerController.Instance.getCandyScore(); } }
+
+	// names of the clones that appear while waiting
+	static HashSet<string> Appearing(float seconds) {
+		var seen = new HashSet<string>();
+		for (int i = 0; i < seconds * 60; i++) {
+			Host.Frame();
+			seen.UnionWith(Host.Active().Select(g => g.name));
+		}
+		return seen;
+	}
+
+	// the biggest value seen while waiting
+	static float Most(System.Func<float> value, float seconds) {
+		float most = value();
+		for (int i = 0; i < seconds * 60; i++) {
+			Host.Frame();
+			most = System.Math.Max(most, value());
+		}
+		return most;
+	}
+
+	[Fact]
+	public void CandyAndCoinSetsFallAndAreCollected() {
+		Race(damage: 0);
+		CoinController sets = Object.FindObjectOfType(typeof(CoinController)) as CoinController;
+		GameObject candySet = Place(sets.candySets[2], 0, 3), coinSet = Place(sets.coinsSets[0], 0, 8), passing = Place(sets.coinsSets[1], 3, 3);
+		Assert.True(Most(() => Get<UILabel>("CandyScore").fontSize, 1.9f) > 40);
+		Assert.Equal(5, Candy);
+		Assert.Equal(5, PlayerController.Instance.getCoinScore());
+		Assert.Equal("5", Text("CandyScore"));
+		Assert.Equal(30, Get<UILabel>("CandyScore").fontSize);
+		Assert.True(candySet == null && coinSet == null);
+		Run("wait 1.5");
+		Assert.True(passing == null);
+		Assert.Equal(5, PlayerController.Instance.getCoinScore());
+		Assert.DoesNotContain(Appearing(1.3f), n => n.StartsWith("CandySet"));
+		Assert.Contains(Appearing(1), n => n.StartsWith("CandySet"));
+		Assert.Contains(Appearing(6.5f), n => n.StartsWith("CoinSet"));
+	}
+
+	[Fact]
+	public void EnemiesBlinkDriveCrashOrBurstIntoDiamonds() {
+		Host.Seed(4);
+		Race();
+		GameObject passing = Place(EnemyGenerator.Instance.enemyPrefab, -3, -4);
+		GameObject enemy = Place(EnemyGenerator.Instance.enemyPrefab, 0, 1);
+		Run("wait 0.1");
+		Assert.True(enemy == null);
+		Assert.Equal(2 / 3f, Value("HealthBar"), 3);
+		Assert.True(Game.Find("ParticleCrashing").particleSystem.isPlaying);
+		GameObject notice = passing.transform.FindChild("NotificationEnemy").gameObject;
+		var blinks = new List<bool>();
+		Run("wait 0.15");
+		for (int i = 0; i < 8; i++) {
+			blinks.Add(notice.activeInHierarchy);
+			Run("wait 0.5");
+		}
+		Assert.Equal(new[] { true, false, true, false, true, false, true, false }, blinks);
+		Assert.Equal(Car.transform.position.x, EnemyGenerator.Instance.xPositions[6]);
+		Run("wait 1.1");
+		Assert.True(passing == null);
+		Assert.Equal(11, Count("BonusDimond(Clone)"));
+		Run("wait 2");
+		Assert.Equal(0, Count("BonusDimond(Clone)"));
+		Assert.Equal(22, Candy);
+		Assert.Contains(Appearing(2), n => n == "Enemy Car(Clone)");
+	}
+
+	[Fact]
+	public void PowerUpsTakeEffectWhenTheCarMeetsThem() {
+		Host.Seed(4);
+		Race(damage: 0.1f);
+		Place(PowerUp(3), 0, 0);
+		Run("wait 0.1");
+		Assert.Equal(0.9f, Value("HealthBar"), 3);
+		Get<UISlider>("HealthBar").value = 0.5f;
+		Place(PowerUp(1), 0, 0);
+		Run("wait 1");
+		Assert.Equal(0.7f, Value("HealthBar"), 3);
+		Place(PowerUp(0), 0, 0);
+		Run("wait 0.1");
+		Assert.True(Game.Find("PowerUpMagnetic").particleSystem.isPlaying);
+		CoinController sets = Object.FindObjectOfType(typeof(CoinController)) as CoinController;
+		Place(sets.coinsSets[1], 3, 3);
+		Run("wait 1.5");
+		Assert.Equal(5, PlayerController.Instance.getCoinScore());
+		Place(PowerUp(2), 0, 0);
+		Run("wait 0.1");
+		Assert.Equal(2, Time.timeScale);
+		GameObject enemy = Place(EnemyGenerator.Instance.enemyPrefab, 0, 1);
+		float y = enemy.transform.position.y;
+		Run("wait 0.5");
+		Assert.True(enemy != null && enemy.transform.position.y > y + 1);
+		Assert.Equal(0.7f, Value("HealthBar"), 3);
+		HashSet<string> dropped = Appearing(8);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains(dropped, n => n.EndsWith("Prefab(Clone)"));
+	}
+
+	[Fact]
+	public void SuppliesDropTheirPowerUpOnTheCarWhileAnyAreLeft() {
+		Race();
+		Get<UISlider>("HealthBar").value = 0.5f;
+		Run("click supply_hp", "wait 1");
+		Assert.Equal("1", Text("HP-Badge"));
+		Assert.Equal(0.7f, Value("HealthBar"), 3);
+		Run("click supply_hp", "wait 1", "click supply_hp", "wait 1");
+		Assert.Equal(0, PlayerPrefs.GetInt("supply_hp"));
+		Assert.Equal(0.4f, Get<UISprite>("supply_hp").color.a);
+		Assert.Equal(0.9f, Value("HealthBar"), 3);
+		Run("click supply_superspeed", "wait 0.1", "click supply_magnetic", "wait 0.1");
+		Assert.Equal(2, Time.timeScale);
+		Assert.Equal(1, PlayerController.Instance.getMagneticOn());
+		Assert.Equal("1", Text("Magnetic-Badge"));
+	}
+
+	[Fact]
+	public void TheBossComesFollowsDropsStuffAndLeavesTillTheNextLevel() {
+		Host.Seed(4);
+		Race(damage: 0.01f);
+		GameObject boss = Game.Find("Boss");
+		Run("wait 10.2");
+		Assert.False(Shown("BossHealthBar"));
+		Assert.Equal(-11, boss.transform.position.y);
+		Run("wait 0.5");
+		Assert.True(Shown("BossHealthBar"));
+		Assert.True(boss.transform.position.y > -11);
+		Run("press Left-Arrow", "wait 0.5", "release Left-Arrow");
+		Assert.Contains(Appearing(5), n => n == "Boss Stuff 1(Clone)");
+		Assert.InRange(boss.transform.position.x - Car.transform.position.x, -0.3f, 0.3f);
+		Assert.True(Value("HealthBar") < 1 - 0.005f * 12);
+		float bar = Value("BossHealthBar");
+		Run("wait 2");
+		Assert.Equal(bar - 0.2f, Value("BossHealthBar"), 3);
+		Run("wait 8");
+		Assert.False(Shown("BossHealthBar"));
+		Run("wait 4");
+		Assert.Equal(-11, boss.transform.position.y);
+		while (Time.time < 42) Run("wait 1");
+		Assert.True(Shown("BossHealthBar"));
+		Assert.True(boss.transform.position.y > -11);
+	}
+}
