@@ -29,11 +29,11 @@ public abstract class Play : IDisposable {
 		foreach (string command in commands) Game.Do(command);
 	}
 
-	protected static string Printed(params string[] commands) {
+	protected static string Printed(Action action) {
 		TextWriter screen = Console.Out;
 		var printed = new StringWriter();
 		Console.SetOut(printed);
-		try { Run(commands); } finally { Console.SetOut(screen); }
+		try { action(); } finally { Console.SetOut(screen); }
 		return printed.ToString();
 	}
 }

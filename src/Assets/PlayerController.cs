@@ -451,7 +451,7 @@ public class PlayerController : MonoBehaviour {
 		int AddMoreScore_Original = AddMoreScore;
 		int thisIncrease = 0;
 		
-		while(true){
+		while(AddMoreScore > 0){
 			if(AddMoreScore < 100) { 
 				AddMoreScore--; 
 				thisIncrease++;

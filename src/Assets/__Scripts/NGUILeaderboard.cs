@@ -28,6 +28,7 @@ public class NGUILeaderboard : MonoBehaviour {
 		if(!Social.localUser.authenticated) {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success) {
+					PlayerPrefs.SetString("have_been_logged_id", Social.localUser.id);
 					Debug.Log("Authentication successful");
 					string userInfo = "Username: " + Social.localUser.userName + 
 						"\nUser ID: " + Social.localUser.id + 
