@@ -54,7 +54,6 @@ public class FieldTests : Play {
 
 	[Fact]
 	public void EnemiesBlinkDriveCrashOrBurstIntoDiamonds() {
-		Host.Seed(4);
 		Race();
 		GameObject passing = Place(EnemyGenerator.Instance.enemyPrefab, -3, -4);
 		GameObject enemy = Place(EnemyGenerator.Instance.enemyPrefab, 0, 1);
@@ -78,11 +77,14 @@ public class FieldTests : Play {
 		Assert.Equal(0, Count("BonusDimond(Clone)"));
 		Assert.Equal(22, Candy);
 		Assert.Contains(Appearing(2), n => n == "Enemy Car(Clone)");
+		GameObject[] lanes = Enumerable.Range(0, 8).Select(i => Place(EnemyGenerator.Instance.enemyPrefab, 4, 12 + 3 * i)).ToArray();
+		Run("wait 4.8");
+		Assert.Contains(lanes, e => e.rigidbody2D.velocity.y == -15 && e.transform.localEulerAngles.z == 0);
+		Assert.Contains(lanes, e => e.rigidbody2D.velocity.y > -15 && e.transform.localEulerAngles.z > 0);
 	}
 
 	[Fact]
 	public void PowerUpsTakeEffectWhenTheCarMeetsThem() {
-		Host.Seed(4);
 		Race(damage: 0.1f);
 		Place(PowerUp(3), 0, 0);
 		Run("wait 0.1");
@@ -130,7 +132,6 @@ public class FieldTests : Play {
 
 	[Fact]
 	public void TheBossComesFollowsDropsStuffAndLeavesTillTheNextLevel() {
-		Host.Seed(4);
 		Race(damage: 0.01f);
 		GameObject boss = Game.Find("Boss");
 		Run("wait 10.2");

@@ -17,8 +17,9 @@ public abstract class Play : IDisposable {
 	protected static float Value(string name) { return Get<UIProgressBar>(name).value; }
 	protected static bool Shown(string name) { return Game.Find(name).activeInHierarchy; }
 
-	// from the title to the race with car_01; a damage step other than car_01's makes crashes cost that
+	// from the title to the race with car_01, the random draws seeded; a damage step other than car_01's makes crashes cost that
 	protected static void Race(bool instructionsSeen = true, float damage = 1 / 3f) {
+		Host.Seed(4);
 		if (instructionsSeen) PlayerPrefs.SetInt("first_time_play", 1);
 		Run("click Start", "wait 0.1", "click Play");
 		PlayerPrefs.SetFloat("last_play_stamina_car", damage);

@@ -112,6 +112,7 @@ public class RaceTests : Play {
 		Run("wait 1", "key Escape", "wait 2");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("ExitWindow"));
+		Assert.Equal(-15361, Camera.main.cullingMask);
 		Assert.Equal("2", Text("Countdown"));
 		Run("click Exit_No", "wait 1");
 		Assert.False(Shown("ExitWindow"));
