@@ -13,12 +13,12 @@ public class FieldTests : Play {
 	static GameObject PowerUp(int index) { return PowerUpGenerator.Instance.PowerUpPrefab[index]; }
 	static int Candy { get { return PlayerController.Instance.getCandyScore(); } }
 
-	// names of the clones that appear while waiting
-	static HashSet<string> Appearing(float seconds) {
-		var seen = new HashSet<string>();
+	// the objects that are about while waiting
+	static HashSet<GameObject> Appearing(float seconds) {
+		var seen = new HashSet<GameObject>();
 		for (int i = 0; i < seconds * 60; i++) {
 			Host.Frame();
-			seen.UnionWith(Host.Active().Select(g => g.name));
+			seen.UnionWith(Host.Active());
 		}
 		return seen;
 	}
@@ -47,9 +47,9 @@ public class FieldTests : Play {
 		Run("wait 1.5");
 		Assert.True(passing == null);
 		Assert.Equal(5, PlayerController.Instance.getCoinScore());
-		Assert.DoesNotContain(Appearing(1.3f), n => n.StartsWith("CandySet"));
-		Assert.Contains(Appearing(1), n => n.StartsWith("CandySet"));
-		Assert.Contains(Appearing(6.5f), n => n.StartsWith("CoinSet"));
+		Assert.DoesNotContain(Appearing(1.3f), g => g.name.StartsWith("CandySet"));
+		Assert.Contains(Appearing(1), g => g.name.StartsWith("CandySet"));
+		Assert.Contains(Appearing(6.5f), g => g.name.StartsWith("CoinSet"));
 	}
 
 	[Fact]
@@ -76,7 +76,7 @@ public class FieldTests : Play {
 		Run("wait 2");
 		Assert.Equal(0, Count("BonusDimond(Clone)"));
 		Assert.Equal(22, Candy);
-		Assert.Contains(Appearing(2), n => n == "Enemy Car(Clone)");
+		Assert.Contains(Appearing(2), g => g.name == "Enemy Car(Clone)");
 		GameObject[] lanes = Enumerable.Range(0, 8).Select(i => Place(EnemyGenerator.Instance.enemyPrefab, 4, 12 + 3 * i)).ToArray();
 		Run("wait 4.8");
 		Assert.Contains(lanes, e => e.rigidbody2D.velocity.y == -15 && e.transform.localEulerAngles.z == 0);
@@ -108,9 +108,9 @@ public class FieldTests : Play {
 		Run("wait 0.5");
 		Assert.True(enemy != null && enemy.transform.position.y > y + 1);
 		Assert.Equal(0.7f, Value("HealthBar"), 3);
-		HashSet<string> dropped = Appearing(8);
+		HashSet<GameObject> dropped = Appearing(8);
 		Assert.Equal(1, Time.timeScale);
-		Assert.Contains(dropped, n => n.EndsWith("Prefab(Clone)"));
+		Assert.InRange(dropped.Count(g => g.name.EndsWith("Prefab(Clone)")), 2, 3);
 	}
 
 	[Fact]
@@ -141,7 +141,7 @@ public class FieldTests : Play {
 		Assert.True(Shown("BossHealthBar"));
 		Assert.True(boss.transform.position.y > -11);
 		Run("press Left-Arrow", "wait 0.5", "release Left-Arrow");
-		Assert.Contains(Appearing(5), n => n == "Boss Stuff 1(Clone)");
+		Assert.Contains(Appearing(5), g => g.name == "Boss Stuff 1(Clone)");
 		Assert.InRange(boss.transform.position.x - Car.transform.position.x, -0.3f, 0.3f);
 		Assert.True(Value("HealthBar") < 1 - 0.005f * 12);
 		float bar = Value("BossHealthBar");

@@ -49,6 +49,8 @@ public class RaceTests : Play {
 		Assert.InRange(Car.x, 2, 2.4f);
 		Run("release Left-Arrow", "wait 0.5");
 		Assert.InRange(Car.x, 2, 2.4f);
+		Run("press Left-Arrow", "wait 2", "release Left-Arrow");
+		Assert.InRange(Car.x, -4.85f, -4.7f);
 		Run("press Nitrous-Icon", "release Nitrous-Icon", "wait 2");
 		Assert.True(Car.y > 2);
 		Run("wait 12");
@@ -56,14 +58,14 @@ public class RaceTests : Play {
 		Assert.Equal(0, GameObject.FindGameObjectWithTag("Player").rigidbody2D.velocity.y);
 
 		Get<inputManager>("InputManager").useTouch = true;
-		Vector3 left = Game.Find("Left-Arrow").transform.position;
+		Vector3 right = Game.Find("Right-Arrow").transform.position;
 		float x = Car.x;
-		Host.touches = new[] { new Touch { position = left, phase = TouchPhase.Began } };
+		Host.touches = new[] { new Touch { position = right, phase = TouchPhase.Began } };
 		Run("wait 0.5");
-		Host.touches = new[] { new Touch { position = left, phase = TouchPhase.Ended } };
+		Host.touches = new[] { new Touch { position = right, phase = TouchPhase.Ended } };
 		Run("wait 0.5");
 		Host.touches = new Touch[0];
-		Assert.InRange(x - Car.x, 2.4f, 2.6f);
+		Assert.InRange(Car.x - x, 2.4f, 2.6f);
 	}
 
 	[Fact]
