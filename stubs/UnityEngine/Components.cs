@@ -40,12 +40,11 @@ public class Camera : Component {
 	public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 }
 
-// no gravity; Host moves the body by its velocity every fixed step
+// a mass of 1 and no gravity; Host moves the body by its velocity every fixed step
 public class Rigidbody2D : Component {
 	public Vector2 velocity;
 	public float angularVelocity;
-	public float mass = 1;
-	public void AddForce(Vector2 force) { velocity = new Vector2(velocity.x + force.x / mass * Time.fixedDeltaTime, velocity.y + force.y / mass * Time.fixedDeltaTime); }
+	public void AddForce(Vector2 force) { velocity = new Vector2(velocity.x + force.x * Time.fixedDeltaTime, velocity.y + force.y * Time.fixedDeltaTime); }
 	public void Sleep() { velocity = Vector2.zero; angularVelocity = 0; }
 }
 

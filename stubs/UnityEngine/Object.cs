@@ -72,8 +72,6 @@ public class Component : Object {
 	public GameObject gameObject { get; internal set; }
 	public Transform transform { get { return gameObject.transform; } }
 	public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-	public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-	public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 	public Renderer renderer { get { return gameObject.renderer; } }
 	public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
