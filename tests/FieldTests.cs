@@ -5,11 +5,7 @@ using Xunit;
 
 // the race's pickups, enemies, power-ups, supplies and boss, met through the scene's own prefabs and physics
 public class FieldTests : Play {
-	static GameObject Car { get { return GameObject.FindGameObjectWithTag("Player"); } }
 	static int Count(string name) { return Host.Active().Count(g => g.name == name); }
-	static GameObject Place(GameObject prefab, float dx, float dy) {
-		return (GameObject)Object.Instantiate(prefab, Car.transform.position + new Vector3(dx, dy, 0), Quaternion.identity);
-	}
 	static GameObject PowerUp(int index) { return PowerUpGenerator.Instance.PowerUpPrefab[index]; }
 	static int Candy { get { return PlayerController.Instance.getCandyScore(); } }
 
@@ -36,8 +32,7 @@ public class FieldTests : Play {
 	[Fact]
 	public void CandyAndCoinSetsFallAndAreCollected() {
 		Race(damage: 0);
-		CoinController sets = Object.FindObjectOfType(typeof(CoinController)) as CoinController;
-		GameObject candySet = Place(sets.candySets[2], 0, 3), coinSet = Place(sets.coinsSets[0], 0, 8), passing = Place(sets.coinsSets[1], 3, 3);
+		GameObject candySet = Place(Sets.candySets[2], 0, 3), coinSet = Place(Sets.coinsSets[0], 0, 8), passing = Place(Sets.coinsSets[1], 3, 3);
 		Assert.True(Most(() => Get<UILabel>("CandyScore").fontSize, 1.9f) > 40);
 		Assert.Equal(5, Candy);
 		Assert.Equal(5, PlayerController.Instance.getCoinScore());
@@ -96,8 +91,7 @@ public class FieldTests : Play {
 		Place(PowerUp(0), 0, 0);
 		Run("wait 0.1");
 		Assert.True(Game.Find("PowerUpMagnetic").particleSystem.isPlaying);
-		CoinController sets = Object.FindObjectOfType(typeof(CoinController)) as CoinController;
-		Place(sets.coinsSets[1], 3, 3);
+		Place(Sets.coinsSets[1], 3, 3);
 		Run("wait 1.5");
 		Assert.Equal(5, PlayerController.Instance.getCoinScore());
 		Place(PowerUp(2), 0, 0);

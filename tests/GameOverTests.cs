@@ -3,9 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class GameOverTests : Play {
-	static GameObject Car { get { return GameObject.FindGameObjectWithTag("Player"); } }
-	static CoinController Sets { get { return Object.FindObjectOfType(typeof(CoinController)) as CoinController; } }
-	static void Place(GameObject prefab, float dy) { Object.Instantiate(prefab, Car.transform.position + new Vector3(0, dy, 0), Quaternion.identity); }
 	static int Layer(string name) { return Host.Active().Count(g => g.layer == LayerMask.NameToLayer(name)); }
 
 	[Fact]
@@ -21,8 +18,8 @@ public class GameOverTests : Play {
 	public void HealthRunsOutAndTheScoreIsBankedAndReported() {
 		Run("click Leaderboard");
 		Race(damage: 1);
-		for (int i = 0; i < 10; i++) Place(Sets.candySets[2], 3);
-		for (int i = 0; i < 4; i++) Place(Sets.coinsSets[i], 3);
+		for (int i = 0; i < 10; i++) Place(Sets.candySets[2], 0, 3);
+		for (int i = 0; i < 4; i++) Place(Sets.coinsSets[i], 0, 3);
 		Run("wait 4.5");
 		Assert.Equal(50, PlayerController.Instance.getCandyScore());
 		Assert.Equal(20, PlayerController.Instance.getCoinScore());
@@ -36,7 +33,7 @@ public class GameOverTests : Play {
 		Run("wait 0.2");
 		Assert.NotEqual(shown, Shown("HealthBarForeground"));
 
-		Place(PowerUpGenerator.Instance.PowerUpPrefab[3], 0);
+		Place(PowerUpGenerator.Instance.PowerUpPrefab[3], 0, 0);
 		Run("wait 0.1");
 		Assert.Equal(0, Layer("enemylayer") + Layer("gameitem") + Layer("poweruplayer") + Layer("bonuslayer"));
 		Assert.DoesNotContain(Game.Find("MusicController").GetComponents<AudioSource>(), a => a.isPlaying);
@@ -65,9 +62,9 @@ public class GameOverTests : Play {
 	[Fact]
 	public void NoCoinsMeansNoBonus() {
 		Race(damage: 1);
-		Place(Sets.candySets[0], 3);
+		Place(Sets.candySets[0], 0, 3);
 		Run("wait 4.5");
-		Place(PowerUpGenerator.Instance.PowerUpPrefab[3], 0);
+		Place(PowerUpGenerator.Instance.PowerUpPrefab[3], 0, 0);
 		Run("wait 4");
 		Assert.Equal("3", Text("ResultCandy"));
 		Assert.Equal(3, PlayerPrefs.GetInt("player_score"));

@@ -26,6 +26,13 @@ public abstract class Play : IDisposable {
 		Run("wait 0.05");
 	}
 
+	protected static GameObject Car { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	protected static CoinController Sets { get { return UnityEngine.Object.FindObjectOfType(typeof(CoinController)) as CoinController; } }
+	// one of the race's prefabs, placed this far from the car
+	protected static GameObject Place(GameObject prefab, float dx, float dy) {
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, Car.transform.position + new Vector3(dx, dy, 0), Quaternion.identity);
+	}
+
 	protected static void Run(params string[] commands) {
 		foreach (string command in commands) Game.Do(command);
 	}

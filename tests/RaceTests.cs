@@ -3,7 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class RaceTests : Play {
-	static Vector3 Car { get { return GameObject.FindGameObjectWithTag("Player").transform.position; } }
 	static int Clones(string name) { return Host.Active().Count(g => g.name == name); }
 
 	[Fact]
@@ -26,7 +25,7 @@ public class RaceTests : Play {
 		Assert.Equal("Go!!", Text("Countdown"));
 		Run("wait 1");
 		Assert.Equal("", Text("Countdown"));
-		Assert.Equal("car_01", GameObject.FindGameObjectWithTag("Player").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("car_01", Car.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal("car_01", Get<UI2DSprite>("ThumbOfLevelIndicator").sprite2D.name);
 		Assert.Equal("2", Text("HP-Badge"));
 		Run("click Pause-Icon");
@@ -43,29 +42,29 @@ public class RaceTests : Play {
 	public void ArrowsAndNitrousSteerTheCar() {
 		Race();
 		Run("press Right-Arrow", "wait 2");
-		Assert.InRange(Car.x, 4.7f, 4.85f);
-		Assert.True(GameObject.FindGameObjectWithTag("Player").transform.localEulerAngles.z < -90);
+		Assert.InRange(Car.transform.position.x, 4.7f, 4.85f);
+		Assert.True(Car.transform.localEulerAngles.z < -90);
 		Run("release Right-Arrow", "press Left-Arrow", "wait 0.5");
-		Assert.InRange(Car.x, 2, 2.4f);
+		Assert.InRange(Car.transform.position.x, 2, 2.4f);
 		Run("release Left-Arrow", "wait 0.5");
-		Assert.InRange(Car.x, 2, 2.4f);
+		Assert.InRange(Car.transform.position.x, 2, 2.4f);
 		Run("press Left-Arrow", "wait 2", "release Left-Arrow");
-		Assert.InRange(Car.x, -4.85f, -4.7f);
+		Assert.InRange(Car.transform.position.x, -4.85f, -4.7f);
 		Run("press Nitrous-Icon", "release Nitrous-Icon", "wait 2");
-		Assert.True(Car.y > 2);
+		Assert.True(Car.transform.position.y > 2);
 		Run("wait 12");
-		Assert.InRange(Car.y, -4.05f, -4);
-		Assert.Equal(0, GameObject.FindGameObjectWithTag("Player").rigidbody2D.velocity.y);
+		Assert.InRange(Car.transform.position.y, -4.05f, -4);
+		Assert.Equal(0, Car.rigidbody2D.velocity.y);
 
 		Get<inputManager>("InputManager").useTouch = true;
 		Vector3 right = Game.Find("Right-Arrow").transform.position;
-		float x = Car.x;
+		float x = Car.transform.position.x;
 		Host.touches = new[] { new Touch { position = right, phase = TouchPhase.Began } };
 		Run("wait 0.5");
 		Host.touches = new[] { new Touch { position = right, phase = TouchPhase.Ended } };
 		Run("wait 0.5");
 		Host.touches = new Touch[0];
-		Assert.InRange(Car.x - x, 2.4f, 2.6f);
+		Assert.InRange(Car.transform.position.x - x, 2.4f, 2.6f);
 	}
 
 	[Fact]
