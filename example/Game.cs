@@ -253,11 +253,14 @@ public static class Game {
 			manager.windowInstruction = instructions;
 			manager.MainCamara = camera;
 		}
-		continueOnClick go = Add<continueOnClick>(Obj("Instruction-Continue", parent: instructions.gameObject));
-		go.pauseButton = pause;
-		go.playButton = play;
-		go.windowInstruction = instructions;
-		go.MainCamara = camera;
+		// the instructions' continue, and the exit window's No, resume the race
+		foreach (GameObject resume in new[] { Obj("Instruction-Continue", parent: instructions.gameObject), Find("Exit_No") }) {
+			continueOnClick go = Add<continueOnClick>(resume);
+			go.pauseButton = pause;
+			go.playButton = play;
+			go.windowInstruction = instructions;
+			go.MainCamara = camera;
+		}
 
 		int ui = LayerMask.NameToLayer("UI");
 		Add<LeftMovement>(Obj("Left-Arrow", -4, -9, layer: ui)).gameObject.AddComponent<Collider2D>();

@@ -118,6 +118,7 @@ public class RaceTests : Play {
 		Run("click Exit_No", "wait 1");
 		Assert.False(Shown("ExitWindow"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(-1, Camera.main.cullingMask);
 		Assert.Equal("1", Text("Countdown"));
 		Run("key Escape", "click Exit_Yes");
 		Assert.True(Host.quit);
