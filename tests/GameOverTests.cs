@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,19 @@ public class GameOverTests : Play {
 		Assert.Equal(2, Host.scene);
 		Assert.Equal("820", Text("Coins"));
 		Assert.Equal("51", Text("Score"));
+	}
+
+	[Fact]
+	public void ABigBonusIsCountedUpAndSaved() {
+		Race(damage: 1);
+		// a long game's score, set on the car's controller: a million candy and 100 coins make a bonus of 100,000
+		typeof(PlayerController).GetField("scoreCandyCounting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PlayerController.Instance, 1000000);
+		typeof(PlayerController).GetField("scoreCoinCounting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PlayerController.Instance, 100);
+		Place(PowerUpGenerator.Instance.PowerUpPrefab[3], 0, 0);
+		Run("wait 6");
+		Assert.Equal("1,100,000", Text("ResultCandy"));
+		Assert.Equal(1100000, PlayerPrefs.GetInt("player_score"));
+		Assert.True(Shown("Continue"));
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +35,14 @@ public class GarageTests : Play {
 		Assert.Equal(500, PlayerPrefs.GetInt("player_coin"));
 		Assert.True(PlayerPrefs.HasKey("car_02_sold"));
 		Assert.False(Shown("BuyCar"));
-		Run("click Car-Right", "click BuyCar");
+		// on a phone whose numbers group with dots the price reads "1.800"
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Run("click Car-Right", "click BuyCar");
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 		Assert.True(Shown("NotEnoughCoinsWindow"));
 		Run("click OK");
 		Assert.False(Shown("NotEnoughCoinsWindow"));

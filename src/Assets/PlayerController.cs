@@ -464,7 +464,7 @@ public class PlayerController : MonoBehaviour {
 			} else if (AddMoreScore < 1000) {
 				AddMoreScore-=100; 
 				thisIncrease+=100; 
-			} else if (AddMoreScore < 10000) {
+			} else {
 				AddMoreScore-=1000; 
 				thisIncrease+=1000; 
 			}
@@ -495,9 +495,9 @@ public class PlayerController : MonoBehaviour {
 		int justPlayScore = 0;
 		int commaIndex = resultCandyScore.text.IndexOf(',');
 		if( commaIndex == -1){
-			justPlayScore = int.Parse(resultCandyScore.text);
+			justPlayScore = int.Parse(resultCandyScore.text, System.Globalization.NumberStyles.AllowThousands);
 		}else{
-			justPlayScore = int.Parse(resultCandyScore.text.Remove(commaIndex,1));
+			justPlayScore = int.Parse(resultCandyScore.text.Remove(commaIndex,1), System.Globalization.NumberStyles.AllowThousands);
 		}
 		if(justPlayScore > historyScore){
 			newHighSprite.gameObject.SetActive(true);

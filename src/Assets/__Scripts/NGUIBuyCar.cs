@@ -38,7 +38,7 @@ public class NGUIBuyCar : MonoBehaviour {
 			int index = selectedCarPrice.text.IndexOf(',');
 
 			if(index==-1) {
-				carPrice = int.Parse(selectedCarPrice.text);
+				carPrice = int.Parse(selectedCarPrice.text, System.Globalization.NumberStyles.AllowThousands);
 			} else {
 				string output = selectedCarPrice.text.Remove(index,1);
 

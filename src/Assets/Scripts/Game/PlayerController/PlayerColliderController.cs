@@ -175,7 +175,7 @@ public class PlayerColliderController : MonoBehaviour
 				AddMoreScore-=100;
 				thisIncrease+=100;
 			}
-			else if(AddMoreScore >= 1000 && AddMoreScore < 10000)
+			else
 			{
 				AddMoreScore-=1000;
 				thisIncrease+=1000;
@@ -208,11 +208,11 @@ public class PlayerColliderController : MonoBehaviour
 		int commaIndex = resultCandyScore.text.IndexOf(',');
 		if(commaIndex == -1)
 		{
-			justPlayScore = int.Parse(resultCandyScore.text);
+			justPlayScore = int.Parse(resultCandyScore.text, System.Globalization.NumberStyles.AllowThousands);
 		}
 		else
 		{
-			justPlayScore = int.Parse(resultCandyScore.text.Remove(commaIndex,1));
+			justPlayScore = int.Parse(resultCandyScore.text.Remove(commaIndex,1), System.Globalization.NumberStyles.AllowThousands);
 		}
 		if(justPlayScore > historyScore)
 		{
