@@ -52,7 +52,10 @@ public class RaceTests : Play {
 		Assert.InRange(Car.transform.position.x, -4.85f, -4.7f);
 		Run("press Nitrous-Icon", "release Nitrous-Icon", "wait 2");
 		Assert.True(Car.transform.position.y > 2);
-		Run("wait 12");
+		// a second boost while the first settles is not cut short by the first one's stop
+		Run("wait 0.5", "press Nitrous-Icon", "release Nitrous-Icon", "wait 0.5");
+		Assert.True(Car.rigidbody2D.velocity.y > 0);
+		Run("wait 18");
 		Assert.InRange(Car.transform.position.y, -4.05f, -4);
 		Assert.Equal(0, Car.rigidbody2D.velocity.y);
 
@@ -65,6 +68,20 @@ public class RaceTests : Play {
 		Run("wait 0.5");
 		Host.touches = new Touch[0];
 		Assert.InRange(Car.transform.position.x - x, 2.4f, 2.6f);
+
+		// two fingers: one holds the right arrow, the other taps nitrous; each meets its own button, and lifting both stops the car
+		float y = Car.transform.position.y;
+		Host.touches = new[] { new Touch { fingerId = 0, position = right, phase = TouchPhase.Began }, new Touch { fingerId = 2, position = Game.Find("Nitrous-Icon").transform.position, phase = TouchPhase.Began } };
+		Host.Frame();
+		Host.touches[0].phase = Host.touches[1].phase = TouchPhase.Stationary;
+		Run("wait 0.3");
+		Host.touches[0].phase = Host.touches[1].phase = TouchPhase.Ended;
+		Host.Frame();
+		Host.touches = new Touch[0];
+		x = Car.transform.position.x;
+		Run("wait 0.3");
+		Assert.Equal(x, Car.transform.position.x);
+		Assert.True(Car.transform.position.y > y + 0.1f);
 	}
 
 	[Fact]

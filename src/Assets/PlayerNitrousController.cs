@@ -33,12 +33,12 @@ public class PlayerNitrousController : MonoBehaviour {
 	
 	public void startNitrous(){
 		action = "startNitrous";
+		StartCoroutine(pauseXSecounds(2f));
 	}
 	
 	void FixedUpdate () {
 		if(action == "startNitrous"){
 			thePlayer.rigidbody2D.AddForce(new Vector2(thePlayer.rigidbody2D.velocity.x, 4));
-			StartCoroutine(pauseXSecounds(2f));
 		}
 		if(action == "stopNitrous"){
 			thePlayer.rigidbody2D.velocity = new Vector2(thePlayer.rigidbody2D.velocity.x, -1);

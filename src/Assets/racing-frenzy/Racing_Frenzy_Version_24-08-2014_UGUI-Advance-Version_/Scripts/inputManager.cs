@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class inputManager : MonoBehaviour
 {
@@ -8,6 +9,7 @@ public class inputManager : MonoBehaviour
 	RaycastHit2D hit;
 	Vector3 inputPos;
 	Transform button;
+	Dictionary<int, Transform> fingerButtons = new Dictionary<int, Transform>();	// the button each finger went down on
 	
 	void Update ()
 	{
@@ -81,14 +83,14 @@ public class inputManager : MonoBehaviour
 				
 				try
 				{				
-						inputPos = Camera.main.ScreenToWorldPoint(Input.touches[1].position);
+						inputPos = Camera.main.ScreenToWorldPoint(myTouches[i].position);
 				}catch (System.IndexOutOfRangeException)
 				{
 						inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
 				}
 			
 			}else{
-						inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
+						inputPos = Camera.main.ScreenToWorldPoint(myTouches[i].position);
 			}
 			
 				inputPos.z = 1;
@@ -104,6 +106,7 @@ public class inputManager : MonoBehaviour
 							Debug.Log("button.name began = " + hit.transform.name.ToString());
 
 							button = hit.transform;
+							fingerButtons[myTouches[i].fingerId] = button;
 
 							if(button.name == "Right-Arrow")
 							{
@@ -115,12 +118,23 @@ public class inputManager : MonoBehaviour
 								RightMovement.Instance.stopRight();
 								LeftMovement.Instance.moveLeft();
 							}
+							else if(button.name == "Nitrous-Icon")
+							{
+								if(myTouches[i].phase == TouchPhase.Began)
+								{
+									PlayerNitrousController.Instance.startNitrous();
+								}
+							}else{
+								PlayerController.Instance.theInputToMoving(button);
+							}
 
 							ButtonDown(button);
 						}
 					}
 					
 			}else if (myTouches[i].phase == TouchPhase.Canceled || myTouches[i].phase == TouchPhase.Ended){
+					fingerButtons.TryGetValue(myTouches[i].fingerId, out button);
+					fingerButtons.Remove(myTouches[i].fingerId);
 					if (button != null)
 					{
 						ButtonUp(button);
