@@ -73,7 +73,17 @@ public class FieldTests : Play {
 		Assert.Equal(22, Candy);
 		Assert.Contains(Appearing(2), g => g.name == "Enemy Car(Clone)");
 		GameObject[] lanes = Enumerable.Range(0, 8).Select(i => Place(EnemyGenerator.Instance.enemyPrefab, 4, 12 + 3 * i)).ToArray();
-		Run("wait 4.8");
+		// a braking car spins 15 degrees a frame, by one brake at a time
+		float[] angles = new float[lanes.Length];
+		float turn = 0;
+		for (int frame = 0; frame < 4.8f * 60; frame++) {
+			Host.Frame();
+			for (int i = 0; i < lanes.Length; i++) {
+				turn = System.Math.Max(turn, lanes[i].transform.localEulerAngles.z - angles[i]);
+				angles[i] = lanes[i].transform.localEulerAngles.z;
+			}
+		}
+		Assert.Equal(15, turn);
 		Assert.Contains(lanes, e => e.rigidbody2D.velocity.y == -15 && e.transform.localEulerAngles.z == 0);
 		Assert.Contains(lanes, e => e.rigidbody2D.velocity.y > -15 && e.transform.localEulerAngles.z > 0);
 	}

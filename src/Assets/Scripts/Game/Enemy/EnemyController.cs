@@ -76,6 +76,7 @@ public class EnemyController : MonoBehaviour {
 				this.gameObject.rigidbody2D.velocity = new Vector2(0 , -15.0f); // compare to mass of enemy
 			}else if (enemyStyle == 2){
 				StartCoroutine(appliedEnemyStyle_2());
+				start = 2;	// the brake coroutine drives the car from now on
 			}
 		}
 	}
