@@ -299,7 +299,9 @@ public class PlayerController : MonoBehaviour {
 			powerUpMagnetic.audio.Play();
 			
 			powerMagneticCountDown+= 16;
-			StartCoroutine(MagneticOn());
+			if(IsMagneticOn == 0){
+				StartCoroutine(MagneticOn());
+			}
 			Destroy(other.gameObject);
 		}
 		
@@ -317,7 +319,9 @@ public class PlayerController : MonoBehaviour {
 			powerUpSuperSpeed.audio.Play();
 			
 			powerSuperSpeedCountDown+= 16;
-			StartCoroutine(SuperSpeedOn());
+			if(IsSuperSpeedOn == 0){
+				StartCoroutine(SuperSpeedOn());
+			}
 			Destroy(other.gameObject);			
 		}
 		
@@ -542,9 +546,10 @@ public class PlayerController : MonoBehaviour {
 			
 			if(healthBar.value > 0.3){
 				healthBarForeground.gameObject.SetActive(true);
+				healthbarBlinkFlag = 0;
 				break;
 			}else if(healthBar.value == 0){
-				healthBar.gameObject.SetActive(true);
+				healthBarForeground.gameObject.SetActive(true);
 				break;
 			}
 		}	

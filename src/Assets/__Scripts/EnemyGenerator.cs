@@ -101,7 +101,7 @@ public class EnemyGenerator : MonoBehaviour {
 			foreach (int the_x_position in randomOfXPosition) {
 				
 				//player game over
-				if (gameOver==1) {
+				if (PlayerController.Instance.getGameOverFlag()==1) {
 					break;
 				}
 				

@@ -124,7 +124,7 @@ public class NGUIBuyCar : MonoBehaviour {
 				thisDecrease = thisDecrease+1000;
 			}
 
-			playerCoinIndicator.text = playerCoin.ToString("#,#");
+			playerCoinIndicator.text = playerCoin.ToString("#,0");
 			 
 			if(playerCoinIndicator.fontSize>18) {
 				playerCoinIndicator.fontSize=playerCoinIndicator.fontSize-1; 

@@ -48,7 +48,7 @@ public class NGUISelectCar : MonoBehaviour {
 			PlayerPrefs.SetInt("player_score", 0);
 		}
 	
-		playerCoin.text = PlayerPrefs.GetInt("player_coin").ToString("#,#");
+		playerCoin.text = PlayerPrefs.GetInt("player_coin").ToString("#,0");
 		if(PlayerPrefs.GetInt("player_score") == 0){
             playerScore.text = "0";
         }else{

@@ -364,7 +364,7 @@ public class PlayerColliderController : MonoBehaviour
 			Destroy(other.gameObject);
 
 			powerMagneticCountDown += 16;
-			StartCoroutine(MagneticOn());
+			if(IsMagneticOn == 0) StartCoroutine(MagneticOn());
 		}
 
 		if(other.gameObject.name == "MedikitPrefab(Clone)")
@@ -383,7 +383,7 @@ public class PlayerColliderController : MonoBehaviour
 			Destroy(other.gameObject);
 
 			powerSuperSpeedCountDown += 16;
-			StartCoroutine(SuperSpeedOn());
+			if(IsSuperSpeedOn == 0) StartCoroutine(SuperSpeedOn());
 		}
 
 	}
