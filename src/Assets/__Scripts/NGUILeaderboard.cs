@@ -34,12 +34,14 @@ public class NGUILeaderboard : MonoBehaviour {
 						"\nUser ID: " + Social.localUser.id + 
 							"\nIsUnderage: " + Social.localUser.underage;
 					Debug.Log(userInfo);
+					OnClick();	// signed in: now submit the score and show the leaderboard
 				}
 				else
 					Debug.Log("Authentication failed");
 				
 				return;
 			});
+			return;
 		}
 		
 		if(PlayerPrefs.HasKey("player_score")) {
