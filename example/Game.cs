@@ -52,8 +52,16 @@ public static class Game {
 				Host.mousePosition = target.transform.position;
 				if (words[0] == "press") Host.mouseDown = true; else Host.mouseUp = true;
 				break;
-			case "key": Host.keyDown = (KeyCode)Enum.Parse(typeof(KeyCode), arg); break;
-			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); return;
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(arg, out key)) { Console.WriteLine("no key " + arg); return; }
+				Host.keyDown = key;
+				break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("wait SECONDS"); return; }
+				Wait(seconds);
+				return;
 			case "show": Console.Write(Show()); break;
 			case "quit": Host.quit = true; return;
 			default: Console.WriteLine("commands: click NAME, press NAME, release NAME, key Escape, wait SECONDS, show, quit"); return;
