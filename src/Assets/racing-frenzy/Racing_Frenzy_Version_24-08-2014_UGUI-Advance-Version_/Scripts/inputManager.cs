@@ -78,20 +78,7 @@ public class inputManager : MonoBehaviour
 			
 			Debug.Log("touch : " + myTouches[i].fingerId.ToString());
 			
-			if(myTouches[i].fingerId.Equals(1))
-			{
-				
-				try
-				{				
-						inputPos = Camera.main.ScreenToWorldPoint(myTouches[i].position);
-				}catch (System.IndexOutOfRangeException)
-				{
-						inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
-				}
-			
-			}else{
-						inputPos = Camera.main.ScreenToWorldPoint(myTouches[i].position);
-			}
+			inputPos = Camera.main.ScreenToWorldPoint(myTouches[i].position);
 			
 				inputPos.z = 1;
 			
